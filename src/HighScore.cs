@@ -1,0 +1,42 @@
+using System;
+
+namespace FreeCell
+{
+    public class HighScore
+    {
+        public HighScore()
+        {
+        }
+
+        /// <summary>
+        /// Expects "name:time". A missing or non-numeric time throws.
+        /// </summary>
+        public HighScore(string record)
+        {
+            var temp = record.Split(':');
+            name = temp[0];
+            time = Convert.ToInt32(temp[1]);
+        }
+
+        public string name { get; set; }
+
+        public int time { get; set; }
+
+        public string toString()
+        {
+            return name + ":" + time;
+        }
+
+        /// <summary>
+        /// True only when the other time is strictly greater, e.g. this 90, other 120.
+        /// </summary>
+        public bool compareTo(HighScore aHighScore)
+        {
+            if (aHighScore.time <= time)
+            {
+                return false;
+            }
+            return true;
+        }
+    }
+}
