@@ -63,8 +63,7 @@ namespace Example
             scene.game.CardSprites = Sprites("card", 55);
 
             // What two scripts share: the panels, the backgrounds and the theme art.
-            foreach (string name in new[] { "startPanel", "submenu", "pausemenu", "winPanel", "startPanelNoContinue" }) scene.Make(name);
-            scene.shared["startPanel2"] = scene.shared["startPanelNoContinue"];
+            foreach (string name in new[] { "startPanel", "submenu", "pausemenu", "winPanel", "startPanelNoContinue" }) scene.shared[name] = scene.Make(name);
             GameObject[] bgs = new GameObject[8];
             GameObject[] thumbs = new GameObject[8];
             for (int i = 0; i < 8; i++)
@@ -79,23 +78,19 @@ namespace Example
             scene.shared["bg_sprites"] = Sprites("bg", 8);
             scene.shared["cardbacks"] = Sprites("back", 8);
 
-            scene.rotation = scene.Add<RorationCtrl>(new GameObject("RorationCtrl"));
+            scene.rotation = scene.Add<RorationCtrl>(new GameObject("RorationCtrl"), "startPanel2", scene.shared["startPanelNoContinue"]);
             scene.side = scene.Add<side_menu>(new GameObject("sidemenu2"));
-            foreach (string name in new[] { "sidemenu2", "menu" }) scene.shared[name] = scene.side.gameObject;
-            scene.shared["sidegoingback"] = scene.side.sidegoingback;
-            scene.shared["sidemenuSolutionText"] = scene.side.solutionText;
-            // The start menu shown at launch is the one without "continue".
-            scene.shared["startmenu"] = scene.shared["startPanelNoContinue"];
-            scene.shared["PlayCells"] = new List<Deck>();
-            scene.shared["Foundations"] = new List<Deck>();
 
             GameObject klondike = new GameObject("Klondike");
             klondike.AddComponent<AudioSource>();
-            scene.klondike = scene.Add<Klondike>(klondike);
+            scene.klondike = scene.Add<Klondike>(klondike, "sidemenu2", scene.side.gameObject, "menu", scene.side.gameObject,
+                "sidegoingback", scene.side.sidegoingback, "sidemenuSolutionText", scene.side.solutionText,
+                // The start menu shown at launch is the one without "continue".
+                "startmenu", scene.shared["startPanelNoContinue"], "PlayCells", new List<Deck>(), "Foundations", new List<Deck>());
             scene.behaviours.Remove(scene.klondike);
             scene.behaviours.Insert(0, scene.klondike);
-            scene.shared["highScoreText"] = scene.texts["leaderboard"] = scene.klondike.leaderboard.AddComponent<Text>();
-            scene.ui = scene.Add<UI_manager>(scene.klondike.canvas);
+            scene.texts["leaderboard"] = scene.klondike.leaderboard.AddComponent<Text>();
+            scene.ui = scene.Add<UI_manager>(scene.klondike.canvas, "highScoreText", scene.texts["leaderboard"]);
             scene.solution = scene.Add<SolutionUIOrientationChange>(scene.klondike.solutionUI);
             scene.position = scene.Add<Position>(scene.klondike.gamemenuLand);
             scene.Add<MouseCursorBehavior>(new GameObject("cursor"));
@@ -112,18 +107,20 @@ namespace Example
         }
 
         /// <summary>
-        /// Puts the behaviour on the object and fills its empty public fields: with what the scene
-        /// shares under that name, else with a new object named after the field.
+        /// Puts the behaviour on the object and fills its empty public fields: with the values given
+        /// (name, value, ...), else with what the scene shares under that name, else with a new
+        /// object named after the field.
         /// </summary>
-        private T Add<T>(GameObject gameObject) where T : MonoBehaviour
+        private T Add<T>(GameObject gameObject, params object[] given) where T : MonoBehaviour
         {
             T behaviour = gameObject.AddComponent<T>();
             behaviours.Add(behaviour);
             foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 if (field.GetValue(behaviour) != null) continue;
-                object value;
-                if (!shared.TryGetValue(field.Name, out value))
+                int at = Array.IndexOf(given, field.Name);
+                object value = at >= 0 ? given[at + 1] : null;
+                if (at < 0 && !shared.TryGetValue(field.Name, out value))
                 {
                     if (field.FieldType == typeof(GameObject)) value = Make(field.Name);
                     else if (typeof(Component).IsAssignableFrom(field.FieldType)) value = Make(field.Name).AddComponent(field.FieldType);
@@ -144,7 +141,6 @@ namespace Example
                 panels[name] = gameObject;
                 gameObject.SetActive(name == "startPanelNoContinue");
             }
-            shared[name] = gameObject;
             return gameObject;
         }
 

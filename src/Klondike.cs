@@ -258,7 +258,7 @@ namespace FreeCell
         winPanelNewBest.SetActive(false);
         drawSet();
         submenu.SetActive(true);
-        winPanelNewBest.SetActive(false);
+        winPanel.SetActive(false);
     }
 
     public void newBestNewGameClicked()
