@@ -56,7 +56,7 @@ namespace FreeCell
             }
             data.move_count = data.moves.Count;
             StringContent content = new StringContent(JsonConvert.SerializeObject(data), Encoding.UTF8, "application/json");
-            client.PostAsync(url, content).Result.EnsureSuccessStatusCode();
+            client.PostAsync(url, content).Wait();
         }
 
         private static jData get(string url)

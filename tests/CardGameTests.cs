@@ -184,12 +184,14 @@ namespace Tests
             Assert.Equal(dealt, scene.Piles());
             Assert.Empty(game.Moves);
 
+            Card top = game.DealerDeck.TopCard;
             Run("tap stock", "tap stock");
             Assert.Equal(2, game.markCard.Count);
             Run("Undo");
             Assert.Equal(3, game.PrepDeck.Cards.Count);
             Run("Undo");
             Assert.Equal(dealt, scene.Piles());
+            Assert.Same(top, game.DealerDeck.TopCard);
             Assert.Empty(game.markCard);
         }
 

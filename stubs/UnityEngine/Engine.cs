@@ -28,6 +28,7 @@ namespace UnityEngine
             started.Clear();
             Errors.Clear();
             Camera.main = null;
+            Social.localUser = new LocalUser();
             Screen.width = width;
             Screen.height = height;
             Input.deviceOrientation = DeviceOrientation.Portrait;

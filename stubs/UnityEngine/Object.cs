@@ -12,12 +12,12 @@ namespace UnityEngine
         public string name;
 
         /// <summary>
-        /// A copy of a GameObject (or of the GameObject that holds a component) with copies of its
-        /// components; like the engine it copies the public fields, lists as new lists.
+        /// A copy of a GameObject with copies of its components; like the engine it copies the
+        /// public fields, lists as new lists.
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name);
             foreach (Component component in source.components)
             {
@@ -29,14 +29,15 @@ namespace UnityEngine
                     field.SetValue(made, value);
                 }
             }
-            if (original is GameObject) return copy as T;
-            return copy.components[source.components.IndexOf(original as Component)] as T;
+            return copy as T;
         }
 
+        /// <summary>
+        /// Takes a GameObject out of the scene.
+        /// </summary>
         public static void Destroy(Object obj)
         {
-            GameObject gameObject = obj as GameObject ?? (obj as Component).gameObject;
-            Engine.objects.Remove(gameObject);
+            Engine.objects.Remove(obj as GameObject);
         }
 
         /// <summary>
