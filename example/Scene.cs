@@ -17,6 +17,10 @@ namespace Example
     public class Scene
     {
         public const int FramesPerLine = 5;
+        /// <summary>
+        /// Each frame moves the clock on by this, so the lines typed are half a second apart.
+        /// </summary>
+        public const float FrameTime = 0.1f;
 
         /// <summary>
         /// The panels, in the order they are printed; all but the start menu are hidden at launch.
@@ -181,7 +185,11 @@ namespace Example
                     if (!Press(words[0], words)) return "unknown: " + line + "\n";
                     break;
             }
-            for (int i = 0; i < FramesPerLine; i++) Engine.Frame();
+            for (int i = 0; i < FramesPerLine; i++)
+            {
+                Engine.Wait(FrameTime);
+                Engine.Frame();
+            }
             return Print();
         }
 

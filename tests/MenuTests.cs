@@ -200,7 +200,7 @@ namespace Tests
             int multiplier = game.multiplier;
             Run("wait 30");
             Assert.Equal(multiplier - 1, game.multiplier);
-            Run("wait 35");
+            Run("wait 34");
             Assert.Equal("\uF044   1:05", game.displayingTimeLand.text);
         }
 

@@ -9,11 +9,15 @@ namespace Tests
     /// </summary>
     public class WinTests : SceneTest
     {
+        /// <summary>
+        /// Wins a game that took so many seconds: the frames after the deal and after the wait
+        /// take one of them.
+        /// </summary>
         private void Win(int seconds)
         {
             Run("randomClicked");
             OneMoveFromWin();
-            Run("wait " + seconds, "doubletap play0");
+            Run("wait " + (seconds - 1), "doubletap play0");
         }
 
         [Fact]
