@@ -55,15 +55,18 @@ namespace FreeCell
         private void createStartMenu()
         {
             // Image requires a RectTransform, so GetComponent below finds one.
-            new_game = gameObject.AddComponent<Image>();
+            // Built again each OnGUI: the components made the first time are kept.
+            if (new_game == null) new_game = gameObject.AddComponent<Image>();
             var rt = new_game.GetComponent<RectTransform>();
             // On 1920x1080 this gives 1486.08 by 97.2 pixels.
             rt.sizeDelta = new Vector2(0.774f * Screen.width, 0.09f * Screen.height);
             rt.anchoredPosition = new Vector2(0.5f, 0.49f * Screen.height);
             new_game.color = Color.black;
-            text = gameObject.AddComponent<Text>();
-            // Text sits on the same GameObject, so it shares this RectTransform.
-            rt = new_game.GetComponent<RectTransform>();
+            // An object holds one graphic, so Text sits on an object of its own beside the bar,
+            // with the bar's rect.
+            if (text == null) text = new GameObject("New Game").AddComponent<Text>();
+            text.transform.parent = transform.parent;
+            rt = text.GetComponent<RectTransform>();
             rt.sizeDelta = new Vector2(0.774f * Screen.width, 0.09f * Screen.height);
             rt.anchoredPosition = new Vector2(0.5f, 0.49f * Screen.height);
             text.text = "New Game";

@@ -128,6 +128,8 @@ namespace FreeCell
             timeRecTransform.sizeDelta = new Vector2(0.4f * Screen.height, 0.07f * Screen.width);
             timeRecTransform.anchoredPosition = new Vector2(0.035f * Screen.width, 0.50f * Screen.height);
 
+            homeText.text = "HOME   \uf137";
+            hintText.text = "HINT   \uf059";
         }
 
         void  inGameMenu(int index)

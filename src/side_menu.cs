@@ -399,8 +399,8 @@ namespace FreeCell
 
 		void landscape_back() {
 			float yPos = GetComponent<RectTransform> ().anchoredPosition.y - speed * 100;
-			// This compares against -0.4 x width while the reset below uses -0.4 x height.
-			if (yPos <= -0.4f * Screen.width) {
+			// Clamped at the parked position, -0.4 x height, as the reset below.
+			if (yPos <= -0.4f * Screen.height) {
 				GetComponent<RectTransform> ().anchoredPosition = new Vector2 (0.5f * Screen.width, -0.4f * Screen.height);
 			} else {
 				GetComponent<RectTransform> ().anchoredPosition = new Vector2 (0.5f * Screen.width, yPos);

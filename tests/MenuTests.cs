@@ -225,6 +225,14 @@ namespace Tests
             Assert.Equal("New Game", gui.text.text);
             Assert.Equal(Color.black.ToString(), gui.new_game.color.ToString());
             Assert.Equal(new Vector2(0.774f * 1080, 0.09f * 1920).ToString(), gui.GetComponent<RectTransform>().sizeDelta.ToString());
+            // An object holds one graphic: the text has its own, over the bar's rect.
+            Assert.Equal(new Vector2(0.5f, 0.49f * 1920).ToString(), gui.text.GetComponent<RectTransform>().anchoredPosition.ToString());
+
+            // OnGUI builds it again each frame.
+            Engine.Call(gui, "OnGUI");
+            Engine.Call(gui, "OnGUI");
+            Assert.Empty(Engine.Errors);
+            Assert.Equal("New Game", gui.text.text);
         }
     }
 }

@@ -88,8 +88,12 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
+        /// <summary>
+        /// A second graphic (UI.Image, UI.Text) is refused with null, as in the engine.
+        /// </summary>
         public Component AddComponent(Type type)
         {
+            if (typeof(UI.Graphic).IsAssignableFrom(type) && GetComponent<UI.Graphic>() != null) return null;
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             component.name = name;

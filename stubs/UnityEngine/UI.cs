@@ -1,14 +1,21 @@
 // A plain stand-in of the Unity engine's UI: only the members the game calls.
 namespace UnityEngine.UI
 {
-    public class Image : Behaviour
+    /// <summary>
+    /// What the UI draws; as in the engine, an object holds one.
+    /// </summary>
+    public class Graphic : Behaviour
+    {
+    }
+
+    public class Image : Graphic
     {
         public Color color = Color.white;
         public Sprite sprite;
         public Sprite overrideSprite;
     }
 
-    public class Text : Behaviour
+    public class Text : Graphic
     {
         public string text = "";
         public Color color = Color.white;
