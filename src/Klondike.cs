@@ -492,8 +492,8 @@ namespace FreeCell
             myJsonHelper.clearMoves();
             // The moves are fetched for the current seed and draw count before the redeal, so they
             // match the layout that replayHand rebuilds.
-            myJsonHelper.aaaa("http://api.carddeals.example/api/winningdeals/get_winning_deal_by_seed_id/seed_id/" + handSeed + "/draw_option/" + drawNum);
-            Debug.Log("aaaa finishes");
+            myJsonHelper.loadMoves("http://api.carddeals.example/api/winningdeals/get_winning_deal_by_seed_id/seed_id/" + handSeed + "/draw_option/" + drawNum);
+            Debug.Log("loadMoves finishes");
             playSolution = true;
             replayHand();
         }

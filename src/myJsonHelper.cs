@@ -31,7 +31,7 @@ namespace FreeCell
         /// <summary>
         /// Keeps the moves of the jData the server answers, for nextMove.
         /// </summary>
-        public static void aaaa(string url)
+        public static void loadMoves(string url)
         {
             moves = get(url).moves;
         }
