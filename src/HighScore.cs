@@ -13,9 +13,9 @@ namespace FreeCell
         /// </summary>
         public HighScore(string record)
         {
-            var temp = record.Split(':');
-            name = temp[0];
-            time = Convert.ToInt32(temp[1]);
+            var fields = record.Split(':');
+            name = fields[0];
+            time = Convert.ToInt32(fields[1]);
         }
 
         public string name { get; set; }

@@ -504,20 +504,20 @@ namespace FreeCell
     {
         // Tries each tableau top card, then the waste top card, and stops at the first one that
         // pushed a move. If none did, it clicks the stock, which the marker keeps non-empty.
-        int tmpInt = Moves.Count();
-        foreach (FreeCell.Deck d in PlayCells)
+        int movesBefore = Moves.Count();
+        foreach (Deck d in PlayCells)
         {
             if (d.TopCard != null)
             {
                 OnDoubleClick(d.TopCard);
             }
-            if (Moves.Count() > tmpInt) return;
+            if (Moves.Count() > movesBefore) return;
         }
         if (PrepDeck.TopCard != null)
         {
             OnDoubleClick(PrepDeck.TopCard);
         }
-        if (Moves.Count() > tmpInt) return;
+        if (Moves.Count() > movesBefore) return;
         OnClick(DealerDeck.TopCard);
     }
 
@@ -702,8 +702,8 @@ namespace FreeCell
 
     public void boardLayout()
     {
-        Layout IPhoneLayout = new Layout();
-        IPhoneLayout.calculate(gameOrientation);
+        Layout layout = new Layout();
+        layout.calculate(gameOrientation);
         // Layout is applied only after NewGame has created the decks. Orientation 1 turns every
         // deck by -90 degrees.
         if (Foundations != null && PrepDeck != null && DealerDeck != null && PlayCells != null)
@@ -712,78 +712,78 @@ namespace FreeCell
             {
                 case 0:
                     Dealer.transform.localEulerAngles = new Vector3(0, 0, 0);
-                    thiscamera.orthographicSize = IPhoneLayout.camera_size;
+                    thiscamera.orthographicSize = layout.camera_size;
                     for (int i = 0; i < Foundations.Count; i++)
                     {
-                        Foundations[i].transform.position = new Vector3(IPhoneLayout.foundation_position_x[i],
-                                                 IPhoneLayout.foundation_position_y[i], 0);
+                        Foundations[i].transform.position = new Vector3(layout.foundation_position_x[i],
+                                                 layout.foundation_position_y[i], 0);
                         Foundations[i].transform.localEulerAngles = new Vector3(0, 0, 0);
                         Foundations[i].transform.parent = this.transform;
-                        Foundations[i].transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                                 IPhoneLayout.layout_ratio, 1f);
+                        Foundations[i].transform.localScale = new Vector3(layout.layout_ratio,
+                                                 layout.layout_ratio, 1f);
                     }
 
-                    PrepDeck.transform.position = new Vector3(IPhoneLayout.waste_position_x[0],
-                                                 IPhoneLayout.waste_position_y[0], 0);
+                    PrepDeck.transform.position = new Vector3(layout.waste_position_x[0],
+                                                 layout.waste_position_y[0], 0);
                     PrepDeck.transform.localEulerAngles = new Vector3(0, 0, 0);
                     PrepDeck.transform.parent = this.transform;
-                    PrepDeck.transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                             IPhoneLayout.layout_ratio, 1f);
+                    PrepDeck.transform.localScale = new Vector3(layout.layout_ratio,
+                                             layout.layout_ratio, 1f);
 
-                    DealerDeck.transform.position = new Vector3(IPhoneLayout.waste_position_x[1],
-                                                 IPhoneLayout.waste_position_y[1], 0);
+                    DealerDeck.transform.position = new Vector3(layout.waste_position_x[1],
+                                                 layout.waste_position_y[1], 0);
                     DealerDeck.transform.localEulerAngles = new Vector3(0, 0, 0);
                     DealerDeck.transform.parent = this.transform;
-                    DealerDeck.transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                             IPhoneLayout.layout_ratio, 1f);
+                    DealerDeck.transform.localScale = new Vector3(layout.layout_ratio,
+                                             layout.layout_ratio, 1f);
 
                     for (int i = 0; i < PlayCells.Count; i++)
                     {
-                        PlayCells[i].transform.position = new Vector3(IPhoneLayout.tableau_position_x[i],
-                                                 IPhoneLayout.tableau_position_y[i], 0);
+                        PlayCells[i].transform.position = new Vector3(layout.tableau_position_x[i],
+                                                 layout.tableau_position_y[i], 0);
                         PlayCells[i].transform.localEulerAngles = new Vector3(0, 0, 0);
                         PlayCells[i].transform.parent = this.transform;
-                        PlayCells[i].transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                                 IPhoneLayout.layout_ratio, 1f);
+                        PlayCells[i].transform.localScale = new Vector3(layout.layout_ratio,
+                                                 layout.layout_ratio, 1f);
                     }
 
                     gamemenuLand.SetActive(true);
                     break;
                 case 1:
                     Dealer.transform.localEulerAngles = new Vector3(0, 0, -90);
-                    thiscamera.orthographicSize = IPhoneLayout.camera_size;
+                    thiscamera.orthographicSize = layout.camera_size;
                     for (int i = 0; i < Foundations.Count; i++)
                     {
-                        Foundations[i].transform.position = new Vector3(IPhoneLayout.foundation_position_x[i],
-                                                 IPhoneLayout.foundation_position_y[i], 0);
+                        Foundations[i].transform.position = new Vector3(layout.foundation_position_x[i],
+                                                 layout.foundation_position_y[i], 0);
                         Foundations[i].transform.localEulerAngles = new Vector3(0, 0, -90);
                         Foundations[i].transform.parent = this.transform;
-                        Foundations[i].transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                                 IPhoneLayout.layout_ratio, 1f);
+                        Foundations[i].transform.localScale = new Vector3(layout.layout_ratio,
+                                                 layout.layout_ratio, 1f);
                     }
 
-                    PrepDeck.transform.position = new Vector3(IPhoneLayout.waste_position_x[0],
-                                                 IPhoneLayout.waste_position_y[0], 0);
+                    PrepDeck.transform.position = new Vector3(layout.waste_position_x[0],
+                                                 layout.waste_position_y[0], 0);
                     PrepDeck.transform.localEulerAngles = new Vector3(0, 0, -90);
                     PrepDeck.transform.parent = this.transform;
-                    PrepDeck.transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                             IPhoneLayout.layout_ratio, 1f);
+                    PrepDeck.transform.localScale = new Vector3(layout.layout_ratio,
+                                             layout.layout_ratio, 1f);
 
-                    DealerDeck.transform.position = new Vector3(IPhoneLayout.waste_position_x[1],
-                                                 IPhoneLayout.waste_position_y[1], 0);
+                    DealerDeck.transform.position = new Vector3(layout.waste_position_x[1],
+                                                 layout.waste_position_y[1], 0);
                     DealerDeck.transform.localEulerAngles = new Vector3(0, 0, -90);
                     DealerDeck.transform.parent = this.transform;
-                    DealerDeck.transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                             IPhoneLayout.layout_ratio, 1f);
+                    DealerDeck.transform.localScale = new Vector3(layout.layout_ratio,
+                                             layout.layout_ratio, 1f);
 
                     for (int i = 0; i < PlayCells.Count; i++)
                     {
-                        PlayCells[i].transform.position = new Vector3(IPhoneLayout.tableau_position_x[i],
-                                                 IPhoneLayout.tableau_position_y[i], 0);
+                        PlayCells[i].transform.position = new Vector3(layout.tableau_position_x[i],
+                                                 layout.tableau_position_y[i], 0);
                         PlayCells[i].transform.localEulerAngles = new Vector3(0, 0, -90f);
                         PlayCells[i].transform.parent = this.transform;
-                        PlayCells[i].transform.localScale = new Vector3(IPhoneLayout.layout_ratio,
-                                                 IPhoneLayout.layout_ratio, 1f);
+                        PlayCells[i].transform.localScale = new Vector3(layout.layout_ratio,
+                                                 layout.layout_ratio, 1f);
                     }
                     gamemenuLand.SetActive(true);
                     break;

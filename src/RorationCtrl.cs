@@ -62,7 +62,7 @@ public class RorationCtrl : MonoBehaviour
 	/// <summary>
 	/// Picks which start panel about and back will toggle, depending on whether a game is running.
 	/// </summary>
-	void set()
+	void setStartmenu()
 	{
 		if (Klondike.Instance.gamestarted == true)
 		{
@@ -77,13 +77,13 @@ public class RorationCtrl : MonoBehaviour
 	public void about()
 	{
 		aboutPanel.SetActive(true);
-		set();
+		setStartmenu();
 		startmenu.SetActive(false);
 	}
 
     public void back()
 	{
-		set();
+		setStartmenu();
 		startmenu.SetActive(true);
 		aboutPanel.SetActive(false);
 	}

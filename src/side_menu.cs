@@ -503,37 +503,37 @@ namespace FreeCell
 		/// "_0010_plane-thumb-on".
 		/// </summary>
 		string getFileName(int index, bool selected) {
-			string ret = string.Empty;
-			string tempString = string.Empty;
+			string name = string.Empty;
+			string state = string.Empty;
 			if (selected) {
 				index += 8;
-				tempString = "-on";
+				state = "-on";
 			}
 			// index % 8 gives the same theme name whether or not 8 was added.
 			switch (index % 8) {
 			case 0:
-				ret = "default";
+				name = "default";
 				break;
 			case 1:
-				ret = "anchor";
+				name = "anchor";
 				break;
 			case 2:
-				ret = "plane";
+				name = "plane";
 				break;
 			case 3:
-				ret = "heart";
+				name = "heart";
 				break;
 			case 4:
-				ret = "rocket";
+				name = "rocket";
 				break;
 			case 5:
-				ret = "paw";
+				name = "paw";
 				break;
 			case 6:
-				ret = "star";
+				name = "star";
 				break;
 			case 7:
-				ret = "duck";
+				name = "duck";
 				break;
 			default:
 				break;
@@ -542,14 +542,14 @@ namespace FreeCell
 			if (index < 10) {
 				return string.Concat (
 					string.Format ("_000{0}_", index),
-					ret,
-					string.Format ("-thumb{0}", tempString)
+					name,
+					string.Format ("-thumb{0}", state)
 				);
 			} else {
 				return string.Concat (
 					string.Format ("_00{0}_", index),
-					ret,
-					string.Format ("-thumb{0}", tempString)
+					name,
+					string.Format ("-thumb{0}", state)
 				);
 			}
 		}
