@@ -40,7 +40,7 @@ namespace FreeCell
             {
                 for (int number = 1; number <= 13; number++)
                 {
-                    Card card = (Instantiate(GameBehavior.Instance.CardPrefab) as GameObject).GetComponent<Card>();
+                    Card card = Instantiate(GameBehavior.Instance.CardPrefab).GetComponent<Card>();
                     card.Suit = (CardSuit)suit;
                     card.Number = number;
                     card.Visible = true;

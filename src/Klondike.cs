@@ -594,7 +594,7 @@ namespace FreeCell
         Foundations.Clear();
         for (int i = 0; i < Suits; i++)
         {
-            Deck deck = (Instantiate(GameBehavior.Instance.DeckPrefab) as GameObject).GetComponent<Deck>();
+            Deck deck = Instantiate(GameBehavior.Instance.DeckPrefab).GetComponent<Deck>();
             // Foundation cards sit almost on top of each other, so only the top card shows.
             deck.CardSpacerY = 0.001f;
             deck.MaxCardsSpace = 15;
@@ -603,17 +603,17 @@ namespace FreeCell
             Foundations.Add(deck);
         }
 
-        PrepDeck = (Instantiate(GameBehavior.Instance.DeckPrefab) as GameObject).GetComponent<Deck>();
+        PrepDeck = Instantiate(GameBehavior.Instance.DeckPrefab).GetComponent<Deck>();
         PrepDeck.CardSpacerX = 0.33f;
         PrepDeck.MaxCardsSpace = 3;
         PrepDeck.Type = DeckType.Prep;
-        DealerDeck = (Instantiate(GameBehavior.Instance.DeckPrefab) as GameObject).GetComponent<Deck>();
+        DealerDeck = Instantiate(GameBehavior.Instance.DeckPrefab).GetComponent<Deck>();
         DealerDeck.GetComponent<SpriteRenderer>().color = Color.clear;
 
         PlayCells.Clear();
         for (int i = 0; i < Stacks; i++)
         {
-            Deck deck = (Instantiate(GameBehavior.Instance.DeckPrefab) as GameObject).GetComponent<Deck>();
+            Deck deck = Instantiate(GameBehavior.Instance.DeckPrefab).GetComponent<Deck>();
             deck.enabled = true;
             deck.CardSpacerY = -0.2f;
             deck.MaxCardsSpace = 13;
@@ -657,7 +657,7 @@ namespace FreeCell
 
         // This marker card has Number -1 and is placed first, so it lies under the whole stock.
         // OnClick reads it as "stock is empty" and keeps it out of every draw.
-        Card baseCard = (Instantiate(GameBehavior.Instance.CardPrefab) as GameObject).GetComponent<Card>();
+        Card baseCard = Instantiate(GameBehavior.Instance.CardPrefab).GetComponent<Card>();
         baseCard.GetComponent<SpriteRenderer>().sprite = GameBehavior.Instance.CardSprites[54];
         baseCard.Number = -1;
         baseCard.Deck = DealerDeck;

@@ -91,8 +91,7 @@ namespace FreeCell
 			// The solution entry is greyed (56/255 on each channel) unless the current deal is a
 			// winning one.
 			if (!Klondike.Instance.winningdeal) {
-				float alpha = 1f;
-				alpha=56.0f/255;
+				float alpha = 56.0f / 255;
 				solutionText.color = new Color (alpha, alpha, alpha);
 			} else {
 				solutionText.color = Color.white;
@@ -183,7 +182,7 @@ namespace FreeCell
 			Card[] cards = GameObject.FindObjectsOfType<Card>();
 			foreach (Card card in cards) {
 				if (!card.Visible) {
-					((SpriteRenderer)card.GetComponent<Renderer> ()).sprite = GameBehavior.Instance.CardSprites [52];
+					card.GetComponent<SpriteRenderer> ().sprite = GameBehavior.Instance.CardSprites [52];
 				}
 			}
 			slideOut ();
