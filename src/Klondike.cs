@@ -641,9 +641,9 @@ namespace FreeCell
         Dealer.MaxCardsSpace = 20;
         // Deals 28 cards in a triangle: level L puts one card on each pile from L to 6, so pile i
         // gets i + 1 cards. For example, pile 2 gets a card at levels 0, 1 and 2.
-        for (int level = 0,counter = 0; level < 7; level++ )
+        for (int level = 0,counter = 0; level < Stacks; level++ )
         {
-            for (counter = 0; counter + level < 7; counter++) {
+            for (counter = 0; counter + level < Stacks; counter++) {
                 // The first card of a level goes to pile L, and that pile gets no more cards after
                 // it. Making it visible before the draw leaves exactly the top card of each pile
                 // face up.
@@ -704,13 +704,13 @@ namespace FreeCell
     {
         Layout layout = new Layout();
         layout.calculate(gameOrientation);
-        // Layout is applied only after NewGame has created the decks. Orientation 1 turns every
+        // Layout is applied only after NewGame has created the decks. Landscape turns every
         // deck by -90 degrees.
         if (Foundations != null && PrepDeck != null && DealerDeck != null && PlayCells != null)
         {
             switch (gameOrientation)
             {
-                case 0:
+                case Orientation.Portrait:
                     Dealer.transform.localEulerAngles = new Vector3(0, 0, 0);
                     thiscamera.orthographicSize = layout.camera_size;
                     for (int i = 0; i < Foundations.Count; i++)
@@ -749,7 +749,7 @@ namespace FreeCell
 
                     gamemenuLand.SetActive(true);
                     break;
-                case 1:
+                case Orientation.Landscape:
                     Dealer.transform.localEulerAngles = new Vector3(0, 0, -90);
                     thiscamera.orthographicSize = layout.camera_size;
                     for (int i = 0; i < Foundations.Count; i++)
@@ -849,11 +849,11 @@ namespace FreeCell
             // readings keep the current layout.
             if (Input.deviceOrientation == DeviceOrientation.LandscapeLeft)
             {
-                gameOrientation = 1;
+                gameOrientation = Orientation.Landscape;
             }
             else if (Input.deviceOrientation == DeviceOrientation.Portrait)
             {
-                gameOrientation = 0;
+                gameOrientation = Orientation.Portrait;
             }
             else {
                 return;
@@ -883,11 +883,11 @@ namespace FreeCell
 
 
 
-        if (gameOrientation == 0)
+        if (gameOrientation == Orientation.Portrait)
         {
             UnPause();
         }
-        else if (gameOrientation == 1)
+        else if (gameOrientation == Orientation.Landscape)
         {
             UnPause();
         }
@@ -989,7 +989,7 @@ namespace FreeCell
                     {
                         // An empty tableau pile takes only a King (13). Anything else returns
                         // false without moving.
-                        if (card.Number == 13)
+                        if (card.Rank == CardRank.King)
                         {
                             if (DoStackMove(card, targetDeck))
                             {

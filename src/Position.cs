@@ -50,10 +50,10 @@ namespace FreeCell
             // Any index other than 0 or 1 matches no case and leaves the current layout untouched.
             switch (index)
             {
-                case 1:
+                case Orientation.Landscape:
                     tabletLandscape();
                     break;
-                case 0:
+                case Orientation.Portrait:
                     tabletPortrait();
                     break;
             }
@@ -136,10 +136,10 @@ namespace FreeCell
         {
             switch (index)
             {
-                case 1:
+                case Orientation.Landscape:
                     landscapeMenu();
                     break;
-                case 0:
+                case Orientation.Portrait:
                     portraitMenu();
                     break;
             }

@@ -27,10 +27,10 @@ namespace FreeCell
         {
             switch (Klondike.Instance.gameOrientation)
             {
-                case 0:
+                case Orientation.Portrait:
                     init_portrait();
                     break;
-                case 1:
+                case Orientation.Landscape:
                     init_landscape();
                     break;
             }

@@ -53,7 +53,7 @@ namespace FreeCell
 			// Start sizes the camera from Layout; the slide limits below scale with
 			// orthographicSize, so they follow this value.
 			Layout layout = new Layout ();
-			layout.calculate(0);
+			layout.calculate(Orientation.Portrait);
 			camera.orthographicSize = layout.camera_size;
 
 		}
