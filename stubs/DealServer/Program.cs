@@ -59,7 +59,8 @@ app.MapGet("/api/winningdeals/get_winning_deal_by_seed_id/seed_id/{seed:int}/dra
 // A kept deal picked by the date, else a seed made from the date.
 app.MapGet("/api/winningdeals/get_deal_of_the_day", () =>
 {
-    int day = DateTime.UtcNow.Year * 10000 + DateTime.UtcNow.Month * 100 + DateTime.UtcNow.Day;
+    DateTime today = DateTime.UtcNow;
+    int day = today.Year * 10000 + today.Month * 100 + today.Day;
     lock (guard)
     {
         JsonObject deal = deals.Count > 0 ? deals[day % deals.Count] : new JsonObject { ["seed_id"] = day % 19999 + 1 };
